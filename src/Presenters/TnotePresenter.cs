@@ -183,7 +183,7 @@ namespace beldaNia.Tnote.Presenters
         /// Loads images straight by note Id, bypassing the chart/day/kind lookup, and does not
         /// notify the caller or reload history.
         /// </summary>
-        private void View_OnHistorySelected(Cs2002.Tnote tnote)
+        private void View_OnHistorySelected(pelnodexModels.Cs2002.Tnote tnote)
         {
             _model.Select.Ymd = tnote.Ymd;
             _model.Select.Chart = tnote.Chart;
