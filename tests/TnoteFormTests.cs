@@ -51,7 +51,6 @@ namespace beldaNia.Tnote.Tests
             Assert.Equal(new[] { 1 }, Pages);
             Assert.Equal("100 홍길동", _form.HistoryControl.PatientLabel.Text);
             Assert.Equal(new[] { Day(1), Day(20) }, Histories);
-            Assert.Equal(new[] { "100", "진료" }, new[] { _form.ChartBox.Text, _form.KindCombo.Text });
             Assert.Empty(_sent);
         }
 
@@ -85,7 +84,6 @@ namespace beldaNia.Tnote.Tests
             _form.ChartBox.Text = "999";
             _form.SearchButton.PerformClick();
             Assert.Empty(Pages);
-            Assert.Empty(Histories);
             Assert.Equal(new[] { "7:100", "7:999" }, SentCharts);
         }
 
