@@ -10,22 +10,13 @@ namespace beldaNia.Tnote.Views
     public class TnoteHistoryControl : UserControl, ITnoteHistoryControl
     {
         internal readonly Label PatientLabel = new() { Dock = DockStyle.Top, Height = 24 };
-        internal readonly ListView HistoryList = new() { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = false };
+        internal readonly ListView HistoryList;
 
         public event Action<pelnodexModels.Cs2002.Tnote> OnHistorySelected;
 
         public TnoteHistoryControl()
         {
-            HistoryList.Columns.Add("일자", 90);
-            HistoryList.Columns.Add("구분", 60);
-            HistoryList.Columns.Add("작성자", 90);
-            HistoryList.SelectedIndexChanged += (s, e) =>
-            {
-                if (HistoryList.SelectedItems.Count > 0)
-                {
-                    OnHistorySelected?.Invoke((TnoteHistory)HistoryList.SelectedItems[0].Tag);
-                }
-            };
+            HistoryList = PickList.Create<TnoteHistory>(history => OnHistorySelected?.Invoke(history), "일자", "구분", "작성자");
             Controls.Add(HistoryList);
             Controls.Add(PatientLabel);
         }

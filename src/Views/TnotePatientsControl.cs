@@ -13,23 +13,14 @@ namespace beldaNia.Tnote.Views
         internal readonly DateTimePicker StartPicker = new() { Width = 110, Format = DateTimePickerFormat.Short };
         internal readonly DateTimePicker EndPicker = new() { Width = 110, Format = DateTimePickerFormat.Short };
         internal readonly Button SearchButton = new() { Text = "검색", AutoSize = true };
-        internal readonly ListView PatientList = new() { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, MultiSelect = false };
+        internal readonly ListView PatientList;
 
         public event Action<TnoteSearch> OnSearch;
         public event Action<TnotePatient> OnSelected;
 
         public TnotePatientsControl()
         {
-            PatientList.Columns.Add("차트", 80);
-            PatientList.Columns.Add("이름", 80);
-            PatientList.Columns.Add("최근일", 90);
-            PatientList.SelectedIndexChanged += (s, e) =>
-            {
-                if (PatientList.SelectedItems.Count > 0)
-                {
-                    OnSelected?.Invoke((TnotePatient)PatientList.SelectedItems[0].Tag);
-                }
-            };
+            PatientList = PickList.Create<TnotePatient>(patient => OnSelected?.Invoke(patient), "차트", "이름", "최근일");
             SearchButton.Click += (s, e) => OnSearch?.Invoke(new TnoteSearch()
             {
                 StartYmd = StartPicker.Value.ToString("yyyyMMdd"),
