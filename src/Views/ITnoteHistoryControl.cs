@@ -6,7 +6,7 @@ namespace beldaNia.Tnote.Views
 {
     public interface ITnoteHistoryControl
     {
-        void SetData(TnoteHistoryDto tnotes);
+        void SetData(TnoteHistoryDto historyDto);
         /// <summary>
         /// Raised with the note row the user picks in the history list.
         /// </summary>

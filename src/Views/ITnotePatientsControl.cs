@@ -11,7 +11,7 @@ namespace beldaNia.Tnote.Views
         /// </summary>
         event Action<TnoteSearch> OnSearch;
         event Action<TnotePatient> OnSelected;
-        void SetData(List<TnotePatient> tnotes);
+        void SetData(List<TnotePatient> tnotePatients);
         void SetSearch(TnoteSearch search);
     }
 }

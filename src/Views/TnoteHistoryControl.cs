@@ -21,11 +21,11 @@ namespace beldaNia.Tnote.Views
             Controls.Add(PatientLabel);
         }
 
-        public void SetData(TnoteHistoryDto tnotes)
+        public void SetData(TnoteHistoryDto historyDto)
         {
-            PatientLabel.Text = tnotes.Chart + " " + tnotes.Suname;
+            PatientLabel.Text = historyDto.Chart + " " + historyDto.Suname;
             HistoryList.Items.Clear();
-            foreach (var history in tnotes.Histories)
+            foreach (var history in historyDto.Histories)
             {
                 HistoryList.Items.Add(new ListViewItem(new[] { history.Ymd, history.Kind, history.UserName }) { Tag = history });
             }

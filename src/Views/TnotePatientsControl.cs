@@ -33,10 +33,10 @@ namespace beldaNia.Tnote.Views
             Controls.Add(bar);
         }
 
-        public void SetData(List<TnotePatient> tnotes)
+        public void SetData(List<TnotePatient> tnotePatients)
         {
             PatientList.Items.Clear();
-            foreach (var patient in tnotes)
+            foreach (var patient in tnotePatients)
             {
                 PatientList.Items.Add(new ListViewItem(new[] { patient.Chart, patient.Suname, patient.Ymd }) { Tag = patient });
             }
