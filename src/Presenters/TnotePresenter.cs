@@ -150,10 +150,10 @@ namespace beldaNia.Tnote.Presenters
         /// <summary>
         /// Only the date range is copied; ShowAllUsers and Kind in the search stay unchanged.
         /// </summary>
-        private void View_OnTnotePatientsSearch(TnoteSearch obj)
+        private void View_OnTnotePatientsSearch(TnoteSearch search)
         {
-            _model.Search.StartYmd = obj.StartYmd;
-            _model.Search.EndYmd = obj.EndYmd;
+            _model.Search.StartYmd = search.StartYmd;
+            _model.Search.EndYmd = search.EndYmd;
             LoadTnotePatients();
         }
 
