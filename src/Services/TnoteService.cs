@@ -106,8 +106,7 @@ namespace beldaNia.Tnote.Services
                 return new();
             }
            
-            List<TnoteItem> tnoteItems = _tnoteItemRepository.FindByTnoteId(tnote.Id).ToList();
-            return tnoteItems;
+            return _tnoteItemRepository.FindByTnoteId(tnote.Id).ToList();
         }
 
         public TnoteHistoryDto CreateTnoteHistoryDto(string chart, bool showAllUsers)
